@@ -65,16 +65,16 @@ If the file exists, it is opened for editing, otherwise it is created for a new 
     }
 
     /// <summary>
-    /// Runs F on the threading queue under the component lifetime; the finally block starts
-    /// dispatcher shutdown even when F throws, so the process can end.
+    /// Runs the action on the threading queue under the component lifetime; the finally block starts
+    /// dispatcher shutdown even when the action throws, so the process can end.
     /// </summary>
-    private void Run(Action F)
+    private void Run(Action action)
     {
       myThreading.Queue(myLifetime, "Run Application", () =>
       {
         try
         {
-          F();
+          action();
         }
         finally
         {
