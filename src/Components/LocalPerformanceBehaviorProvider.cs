@@ -11,7 +11,7 @@ namespace JetBrains.dotTrace.Configuration2Xml.Components
   {
     public LocalPerformanceBehaviorProvider(ProductConfigurations productConfigurations)
     {
-      myIsInternalMode = Application.Env.ProductConfigurationsEx.IsInternalMode(productConfigurations);
+      myIsInternalMode = ProductConfigurationsEx.IsInternalMode(productConfigurations);
     }
 
     #region IBehaviorProvider members
